@@ -207,6 +207,7 @@ namespace AlleLix.ControlCollection
                         {
                             case LocationPart.Left:
                             case LocationPart.LeftTop:
+                            case LocationPart.BottomLeft:
                                 // Left-edge resizing uses screen coordinates because the form's
                                 // origin moves while dragging. For example, with a press-time
                                 // width of 552, a left edge at 200 and the cursor at 150, the
@@ -217,6 +218,7 @@ namespace AlleLix.ControlCollection
                                 break;
                             case LocationPart.Right:
                             case LocationPart.RightBottom:
+                            case LocationPart.TopRight:
                                 // Right-edge resizing can use client coordinates because the
                                 // origin stays put. Pressed at x 550 with width 552, dragging to x
                                 // 580 gives a width of 582.
@@ -224,18 +226,20 @@ namespace AlleLix.ControlCollection
                                 this.Invalidate();
                                 break;
                         }
-                        // Width and height are handled in separate switches so that LeftTop and
-                        // RightBottom change both dimensions.
+                        // Width and height are handled in separate switches so that each corner
+                        // changes both dimensions.
                         switch (locationPart)
                         {
                             case LocationPart.Top:
                             case LocationPart.LeftTop:
+                            case LocationPart.TopRight:
                                 this.Height = DownSizeForm.Height + DownLocationForm.Y - Cursor.Position.Y;
                                 this.Location = new Point(this.Location.X, Cursor.Position.Y);
                                 this.Invalidate();
                                 break;
                             case LocationPart.Bottom:
                             case LocationPart.RightBottom:
+                            case LocationPart.BottomLeft:
                                 this.Height = DownSizeForm.Height + (e.Y - DownLocationMouse.Y);
                                 this.Invalidate();
                                 break;

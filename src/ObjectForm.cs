@@ -116,10 +116,6 @@ namespace AlleLix.ControlCollection
             }
 
             public FormField(string name, Control control, FieldDataType fieldDataType, string aspectName) : this(name, control, fieldDataType, aspectName,null,null,false,null) { }
-            /// <summary>
-            /// Leaves the setter name unset for MethodGetSet because that case is caught by the
-            /// getter branch first; use SetSetterName afterwards.
-            /// </summary>
             [Obsolete("Contructor is Obsolete, please use the other one instead and assign the additional fields with the methods.")]
             public FormField(string name,Control control,FieldDataType fieldDataType,string aspectName,string setterName = null,string controlPropertyName = null,bool GetOnly = false,Font labelFont = null) {
                 Name = name;
@@ -150,7 +146,7 @@ namespace AlleLix.ControlCollection
                 {
                     GetterName = aspectName;
                 }
-                else if(fieldDataType == FieldDataType.MethodSet || fieldDataType == FieldDataType.MethodGetSet)
+                if(fieldDataType == FieldDataType.MethodSet || fieldDataType == FieldDataType.MethodGetSet)
                 {
                     SetterName = setterName;
                 }

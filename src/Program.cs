@@ -24,7 +24,7 @@ namespace AlleLix.ControlCollection
             fb.ClientContainer.Controls.Add(cb);
             Application.Run(fb);
             // Runs only after the main form has closed, because Application.Run blocks until then.
-            Color C  = ColorInputBox.Show("xxx", "ooo");
+            var C  = ColorInputBox.Show("xxx", "ooo");
         }
 
         private static void Ccb_Click(object sender, EventArgs e)

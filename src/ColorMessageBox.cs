@@ -107,8 +107,13 @@ namespace AlleLix.ControlCollection
                     form.Close();
                 }, new Point(x, size.Height - 28), new Size(width, 23), font);
                 form.Controls.Add(btn);
-                // MessageBoxDefaultButton counts in steps of 256: Button1 is 0, Button2 256.
-                if ((int)defaultButton / 256 == i) form.AcceptButton = btn;
+                // MessageBoxDefaultButton counts in steps of 256: Button1 is 0, Button2 256. The
+                // default button also takes the focus, so that Return reaches it.
+                if ((int)defaultButton / 256 == i)
+                {
+                    form.AcceptButton = btn;
+                    form.ActiveControl = btn;
+                }
             }
             return form.ShowDialog();
         }

@@ -19,12 +19,13 @@ namespace AlleLix.ControlCollection.Tests
         public void ColorMessageBoxReturnsThePressedButtonAndAcceptsTheDefaultOne()
         {
             string[] texts = null;
-            string accepted = null;
+            string accepted = null, focused = null;
             Icon icon = null;
             Ui.WhenOpen(f => f.Text == "Caption", f =>
             {
                 texts = Buttons(f).Select(b => b.Text).ToArray();
                 accepted = ((Button)f.AcceptButton).Text;
+                focused = f.ActiveControl.Text;
                 icon = f.Icon;
                 Buttons(f)[2].PerformClick();
             });
@@ -34,6 +35,7 @@ namespace AlleLix.ControlCollection.Tests
             Assert.Equal(DialogResult.No, result);
             Assert.Equal(new[] { "Yes", "Cancel", "No" }, texts);
             Assert.Equal("Cancel", accepted);
+            Assert.Equal("Cancel", focused);
             Assert.Same(SystemIcons.Question, icon);
         }
 

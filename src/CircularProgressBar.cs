@@ -126,6 +126,12 @@ namespace AlleLix.ControlCollection
             rotater.Tick += Rotater_Tick;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) rotater.Dispose();
+            base.Dispose(disposing);
+        }
+
         private float _Angle = -90;
         private float _DefAngle = -90;
 
@@ -247,8 +253,7 @@ namespace AlleLix.ControlCollection
 
         public void Increment(int Val)
         {
-            _Value += Val;
-            Invalidate();
+            Value = _Value + Val;
         }
 
         public void Decrement(int Val)

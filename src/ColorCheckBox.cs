@@ -26,11 +26,11 @@ namespace AlleLix.ControlCollection
             // square at (3, 3).
             float sqrwh = this.Height - (ChkBoxPadding * 2);
 
-            graphics.FillRectangle(new System.Drawing.SolidBrush(this.BackColor), 0, 0, this.Width, this.Height);
-            graphics.FillRectangle(new System.Drawing.SolidBrush(this.ForeColor), new System.Drawing.RectangleF(ChkBoxPadding, ChkBoxPadding, sqrwh, sqrwh));
+            using (var brush = new System.Drawing.SolidBrush(this.BackColor)) graphics.FillRectangle(brush, 0, 0, this.Width, this.Height);
+            using (var brush = new System.Drawing.SolidBrush(this.ForeColor)) graphics.FillRectangle(brush, new System.Drawing.RectangleF(ChkBoxPadding, ChkBoxPadding, sqrwh, sqrwh));
             
             //BackGround
-            graphics.FillRectangle(new System.Drawing.SolidBrush(this.BackColor), new System.Drawing.RectangleF(ChkBoxPadding + 1, ChkBoxPadding + 1, sqrwh - 2, sqrwh - 2));
+            using (var brush = new System.Drawing.SolidBrush(this.BackColor)) graphics.FillRectangle(brush, new System.Drawing.RectangleF(ChkBoxPadding + 1, ChkBoxPadding + 1, sqrwh - 2, sqrwh - 2));
 
 
             //draw check mark
@@ -39,6 +39,7 @@ namespace AlleLix.ControlCollection
                 bmpChk.Recolor(this.ForeColor);
                 
                 graphics.DrawImage(bmpChk, new System.Drawing.RectangleF(ChkBoxPadding + 1, ChkBoxPadding + 1, sqrwh - 2, sqrwh - 2));
+                bmpChk.Dispose();
             }
 
             //Draws Text
@@ -48,7 +49,7 @@ namespace AlleLix.ControlCollection
                 float l_YPos = (this.Height / 2) - (l_MsrSz.Height / 2);
 
                 // The text starts 3 px to the right of the box.
-                graphics.DrawString(this.Text, this.Font, new System.Drawing.SolidBrush(this.ForeColor), new System.Drawing.PointF((ChkBoxPadding * 2) + sqrwh, l_YPos));
+                using (var brush = new System.Drawing.SolidBrush(this.ForeColor)) graphics.DrawString(this.Text, this.Font, brush, new System.Drawing.PointF((ChkBoxPadding * 2) + sqrwh, l_YPos));
             }
             else
             {
@@ -56,7 +57,7 @@ namespace AlleLix.ControlCollection
                 System.Drawing.SizeF l_MsrSz = graphics.MeasureString(this.Text, this.Font, (int)System.Math.Ceiling(this.Width - ((ChkBoxPadding * 2) + sqrwh)));
                 float l_YPos = (this.Height / 2) - (l_MsrSz.Height / 2);
 
-                graphics.DrawString(this.Text, this.Font, new System.Drawing.SolidBrush(this.ForeColor), new System.Drawing.RectangleF((ChkBoxPadding * 2) + sqrwh, l_YPos, this.Width, this.Width - ((ChkBoxPadding * 2) + sqrwh)));
+                using (var brush = new System.Drawing.SolidBrush(this.ForeColor)) graphics.DrawString(this.Text, this.Font, brush, new System.Drawing.RectangleF((ChkBoxPadding * 2) + sqrwh, l_YPos, this.Width - ((ChkBoxPadding * 2) + sqrwh), this.Width));
             }
 
             
@@ -65,6 +66,9 @@ namespace AlleLix.ControlCollection
             {
                 pevent.Graphics.DrawImage(newBitmap, 0, 0);
             }
+            originalImage.Dispose();
+            graphics.Dispose();
+            newBitmap.Dispose();
         }
 
     }

@@ -191,7 +191,7 @@ namespace AlleLix.ControlCollection
             if (controlRect.Height < 0)
                 controlRect.Height = 0;
 
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), textRect);
+            using (SolidBrush brush = new SolidBrush(BackColor)) e.Graphics.FillRectangle(brush, textRect);
 
             Color buttonBackColorBrush = ButtonColor;
 
@@ -202,7 +202,7 @@ namespace AlleLix.ControlCollection
             if (DroppedDown)
                 buttonBackColorBrush = ButtonPressedColor;
 
-            e.Graphics.FillRectangle(new SolidBrush(buttonBackColorBrush), buttonRect);
+            using (SolidBrush brush = new SolidBrush(buttonBackColorBrush)) e.Graphics.FillRectangle(brush, buttonRect);
 
             if (SelectedIndex >= 0)
             {
@@ -217,7 +217,7 @@ namespace AlleLix.ControlCollection
                 // 24 and text height 14, both Y and X are 5.
                 textRect.Y = (textRect.Height - textSize.Height) / 2;
                 textRect.X = textRect.Y;
-                e.Graphics.DrawString(text, Font, new SolidBrush(ForeColor), textRect);
+                using (SolidBrush brush = new SolidBrush(ForeColor)) e.Graphics.DrawString(text, Font, brush, textRect);
             }
 
 
@@ -234,11 +234,12 @@ namespace AlleLix.ControlCollection
                 Height = arrowSize.Height
             };
 
-            e.Graphics.DrawString("▼", arrowFont, new SolidBrush(ButtonArrowColor), arrowRect);
+            using (SolidBrush brush = new SolidBrush(ButtonArrowColor)) e.Graphics.DrawString("▼", arrowFont, brush, arrowRect);
+            arrowFont.Dispose();
 
             //Outline
-            e.Graphics.DrawRectangle(new Pen(BorderColor, BorderWidth), buttonRect);
-            e.Graphics.DrawRectangle(new Pen(BorderColor, BorderWidth), controlRect);
+            using (Pen pen = new Pen(BorderColor, BorderWidth)) e.Graphics.DrawRectangle(pen, buttonRect);
+            using (Pen pen = new Pen(BorderColor, BorderWidth)) e.Graphics.DrawRectangle(pen, controlRect);
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -285,7 +286,7 @@ namespace AlleLix.ControlCollection
                 backgroundColorBrush = SelectedColor;
 
             Color textBackColor = backgroundColorBrush;
-            e.Graphics.FillRectangle(new SolidBrush(backgroundColorBrush), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(backgroundColorBrush)) e.Graphics.FillRectangle(brush, e.Bounds);
 
             Rectangle textRect = e.Bounds;
 
@@ -304,7 +305,7 @@ namespace AlleLix.ControlCollection
             if (textRect.Y < 0)
                 textRect.Y = 0;
 
-            e.Graphics.DrawString(text, Font, new SolidBrush(ForeColor), textRect);
+            using (SolidBrush brush = new SolidBrush(ForeColor)) e.Graphics.DrawString(text, Font, brush, textRect);
         }
 
         /// <summary>

@@ -90,6 +90,7 @@ namespace AlleLix.ControlCollection
                 // Kept strictly above Minimum. With Minimum 10, setting 5 gives 11.
                 if (value > minimum) maximum = value;
                 else maximum = minimum + 1;
+                if (this.value > maximum) this.value = maximum;
             Refresh();
             }
         }
@@ -106,6 +107,7 @@ namespace AlleLix.ControlCollection
                 // Kept strictly below Maximum. With Maximum 100, setting 150 gives 99.
                 if (value < maximum) minimum = value;
                 else minimum = maximum - 1;
+                if (this.value < minimum) this.value = minimum;
 
                 Refresh();
             }
@@ -167,15 +169,15 @@ namespace AlleLix.ControlCollection
             float percentage = (float)(value - minimum) / (maximum - minimum);
             Rectangle progress = new Rectangle(rectangleBorders.Location, new Size((int)(rectangleBorders.Width * percentage), rectangleBorders.Height));
 
-            graphics.FillRectangle(new SolidBrush(emptycolor), rectangleBorders);
+            using (SolidBrush brush = new SolidBrush(emptycolor)) graphics.FillRectangle(brush, rectangleBorders);
 
             // LinearGradientBrush throws on an empty rectangle, so the fill is skipped at zero
             // width or height.
             if (progress.Width != 0 && progress.Height != 0)
-                graphics.FillRectangle(new System.Drawing.Drawing2D.LinearGradientBrush(
+                using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(
                 progress, progresscolorfrom, progresscolorto,
-                System.Drawing.Drawing2D.LinearGradientMode.Horizontal), progress);
-            graphics.DrawRectangle(new Pen(bordercolor, bordersize), rectangleBorders);
+                System.Drawing.Drawing2D.LinearGradientMode.Horizontal)) graphics.FillRectangle(brush, progress);
+            using (Pen pen = new Pen(bordercolor, bordersize)) graphics.DrawRectangle(pen, rectangleBorders);
             
             // The new image is drawn only when IsEquals reports it differs from the captured
             // current content.
@@ -184,6 +186,9 @@ namespace AlleLix.ControlCollection
                 e.Graphics.DrawImage(newImage, 0, 0);
             }
             
+            oldImage.Dispose();
+            graphics.Dispose();
+            newImage.Dispose();
         }
     }
 }

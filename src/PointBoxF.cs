@@ -217,13 +217,14 @@ namespace AlleLix.ControlCollection
 
             FullPoint.Font = this.Font;
             // The boxes are refilled from Value on every paint, so text that failed to parse is
-            // replaced by the last valid value.
-            FullPoint.Text = Value.X + "; " + Value.Y;
+            // replaced by the last valid value. The box being typed in keeps its text and caret
+            // until it loses focus, so "1." can go on to "1.5".
+            if (!FullPoint.Focused) FullPoint.Text = Value.X + "; " + Value.Y;
 
             XPoint.Font = this.Font;
-            XPoint.Text = Value.X.ToString();
+            if (!XPoint.Focused) XPoint.Text = Value.X.ToString();
             YPoint.Font = this.Font;
-            YPoint.Text = Value.Y.ToString();
+            if (!YPoint.Focused) YPoint.Text = Value.Y.ToString();
 
             RectangleF FullPointRect = new RectangleF(FullPoint.Location, FullPoint.Size);
             // A negative SubBorder grows the rectangle, so these rects include the padding around
@@ -266,7 +267,7 @@ namespace AlleLix.ControlCollection
             //Calculate Conditions
             if (Ellapsed)
             {
-                // Setting Height inside paint causes a resize, and OnResize only invalidates.
+                // Setting Height inside paint causes a resize, which raises Resize and invalidates.
                 // Expanded, the height covers three rows plus four border lines; collapsed, one
                 // row plus two.
                 Height = (border * 4) + (int)FullPointRect.Height + (int)XPointRect.Height + (int)YPointRect.Height;
@@ -285,27 +286,27 @@ namespace AlleLix.ControlCollection
             // The top row frame: the border colour fills it, then the back colour fills it inset
             // by border.
             RectangleF border0 = new RectangleF(0, 0, Width, FullPointRect.Height + border * 2);
-            g.FillRectangle(new SolidBrush(BorderColor), border0);
-            g.FillRectangle(new SolidBrush(BackColor), border0.SubBorder(border));
+            using (SolidBrush brush = new SolidBrush(BorderColor)) g.FillRectangle(brush, border0);
+            using (SolidBrush brush = new SolidBrush(BackColor)) g.FillRectangle(brush, border0.SubBorder(border));
 
-            g.FillRectangle(new SolidBrush(BorderColor), Ellapse);
-            g.FillRectangle(new SolidBrush(BackColor), Ellapse.SubBorder(border));
+            using (SolidBrush brush = new SolidBrush(BorderColor)) g.FillRectangle(brush, Ellapse);
+            using (SolidBrush brush = new SolidBrush(BackColor)) g.FillRectangle(brush, Ellapse.SubBorder(border));
 
             if (!Ellapsed)
             {
                 // The plus or minus icon is recoloured to BorderColor and inset three borders into
                 // the toggle square.
-                g.DrawImage(AlleLix.ControlCollection.Properties.Resources.plus_26x26.Recolor(BorderColor), Ellapse.SubBorder(border * 3));
+                using (Bitmap icon = AlleLix.ControlCollection.Properties.Resources.plus_26x26.Recolor(BorderColor)) g.DrawImage(icon, Ellapse.SubBorder(border * 3));
             }
             else
             {
-                g.DrawImage(AlleLix.ControlCollection.Properties.Resources.minus_26x26.Recolor(BorderColor), Ellapse.SubBorder(border * 3));
+                using (Bitmap icon = AlleLix.ControlCollection.Properties.Resources.minus_26x26.Recolor(BorderColor)) g.DrawImage(icon, Ellapse.SubBorder(border * 3));
             }
             if (Ellapsed)
             {
                 RectangleF Subborder = new RectangleF(0, border + FullPointRect.Height, Width, XPointRect.Height + border * 2);
-                g.FillRectangle(new SolidBrush(BorderColor), Subborder);
-                g.FillRectangle(new SolidBrush(BackColor), Subborder.SubBorder(border));
+                using (SolidBrush brush = new SolidBrush(BorderColor)) g.FillRectangle(brush, Subborder);
+                using (SolidBrush brush = new SolidBrush(BackColor)) g.FillRectangle(brush, Subborder.SubBorder(border));
 
                 
 
@@ -315,20 +316,25 @@ namespace AlleLix.ControlCollection
                 Font f = new Font(Font.FontFamily, Font.Size-1f);
                 // The axis letter is centred in a square as wide as the toggle column, left of the
                 // X row.
-                g.DrawString(XLetter.ToString(), f, new SolidBrush(ForeColor), new RectangleF(new PointF(border, Subborder.Location.Y), new SizeF(tbleft - border * 2, tbleft - border*2 )), sf);
+                using (SolidBrush brush = new SolidBrush(ForeColor)) g.DrawString(XLetter.ToString(), f, brush, new RectangleF(new PointF(border, Subborder.Location.Y), new SizeF(tbleft - border * 2, tbleft - border*2 )), sf);
 
                 Subborder = new RectangleF(0, border * 2 + FullPointRect.Height + XPointRect.Height, Width, YPointRect.Height + border * 2);
-                g.FillRectangle(new SolidBrush(BorderColor), Subborder);
-                g.FillRectangle(new SolidBrush(BackColor), Subborder.SubBorder(1));
+                using (SolidBrush brush = new SolidBrush(BorderColor)) g.FillRectangle(brush, Subborder);
+                using (SolidBrush brush = new SolidBrush(BackColor)) g.FillRectangle(brush, Subborder.SubBorder(1));
 
-                g.DrawString(YLetter.ToString(), f, new SolidBrush(ForeColor), new RectangleF(new PointF(border, Subborder.Location.Y), new SizeF(tbleft - border * 2, tbleft - border * 2)), sf);
+                using (SolidBrush brush = new SolidBrush(ForeColor)) g.DrawString(YLetter.ToString(), f, brush, new RectangleF(new PointF(border, Subborder.Location.Y), new SizeF(tbleft - border * 2, tbleft - border * 2)), sf);
+                f.Dispose();
+                sf.Dispose();
             }
 
-            g.DrawLine(new Pen(BorderColor), new PointF(tbleft, 0), new PointF(tbleft, Height));
+            using (Pen pen = new Pen(BorderColor)) g.DrawLine(pen, new PointF(tbleft, 0), new PointF(tbleft, Height));
 
             // Everything is drawn to an off-screen bitmap first and then copied to the control in
             // one step.
             pevent.Graphics.DrawImage(i, 0, 0);
+            g.Dispose();
+            i.Dispose();
+            back.Dispose();
         }
         /// <summary>
         /// The current Value of the PointBoxF
@@ -351,11 +357,11 @@ namespace AlleLix.ControlCollection
         }
 
         /// <summary>
-        /// The base OnResize is not called; the resize only triggers a repaint, which lays the
-        /// children out again.
+        /// The resize also triggers a repaint, which lays the children out again.
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             Invalidate();
         }
 

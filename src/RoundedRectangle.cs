@@ -99,6 +99,9 @@ namespace AlleLix.ControlCollection
           int nHeightEllipse // height of ellipse
         );
 
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Create a Rounded Rectangle using the ExtendedRegion
         /// </summary>
@@ -111,7 +114,11 @@ namespace AlleLix.ControlCollection
             // from rect.
             Point leftTop = rect.GetPoint(Extensions.PointLocation.LeftTop);
             Point bottomRight = rect.GetPoint(Extensions.PointLocation.BottomRight);
-            return Region.FromHrgn(CreateRoundRectRgn(leftTop.X, leftTop.Y, bottomRight.X, bottomRight.Y, ellipse.Width, ellipse.Height));
+            // Region.FromHrgn copies the handle's region, so the handle itself is deleted here.
+            IntPtr hrgn = CreateRoundRectRgn(leftTop.X, leftTop.Y, bottomRight.X, bottomRight.Y, ellipse.Width, ellipse.Height);
+            Region region = Region.FromHrgn(hrgn);
+            DeleteObject(hrgn);
+            return region;
         }
 
 

@@ -1,8 +1,8 @@
 /*
- * Stand-in for two Windows API calls that this collection makes and that Linux lacks:
+ * Stand-in for the Windows API calls that this collection makes and that Linux lacks:
  * user32's LockWindowUpdate (FormBorder, while its frame is dragged) and gdi32's
- * CreateRoundRectRgn (RoundedRectangle.CreateExact). Built as libuser32.so and libGdi32.so,
- * which Mono finds through LD_LIBRARY_PATH. Not part of the collection itself.
+ * CreateRoundRectRgn and DeleteObject (RoundedRectangle.CreateExact). Built as libuser32.so and
+ * libGdi32.so, which Mono finds through LD_LIBRARY_PATH. Not part of the collection itself.
  */
 #include <stddef.h>
 #include <stdint.h>
@@ -29,6 +29,7 @@ extern int GdipAddPathArcI(void *path, int x, int y, int width, int height, floa
 extern int GdipClosePathFigure(void *path);
 extern int GdipCreateRegionPath(void *path, void **region);
 extern int GdipDeletePath(void *path);
+extern int GdipDeleteRegion(void *region);
 
 /* X11 has no window update lock to take; the call answers success. */
 int LockWindowUpdate(void *hWndLock)
@@ -63,4 +64,13 @@ void *CreateRoundRectRgn(int left, int top, int right, int bottom, int ellipseWi
     GdipCreateRegionPath(path, &region);
     GdipDeletePath(path);
     return region;
+}
+
+/*
+ * Frees a region that CreateRoundRectRgn made, the only object this collection deletes. Mono's
+ * Region.FromHrgn copies the region, so the copy lives on. Nonzero on success.
+ */
+int DeleteObject(void *object)
+{
+    return object != NULL && GdipDeleteRegion(object) == 0;
 }

@@ -19,6 +19,13 @@ namespace AlleLix.ControlCollection.Tests
 
             box.Checked = true;
             Ui.AssertColor(Color.Red, Ui.Render(box).GetPixel(middle, middle));
+
+            box.AutoSize = false;
+            box.Size = new Size(100, 60);
+            box.Text = "wrap wrap wrap wrap";
+            shot = Ui.Render(box);
+            Assert.Contains(Enumerable.Range(60, 30), x => Enumerable.Range(40, 20).Any(y => shot.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()));
+            Assert.DoesNotContain(Enumerable.Range(95, 5), x => Enumerable.Range(0, 60).Any(y => shot.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()));
         }
 
         [Fact]

@@ -42,6 +42,12 @@ namespace AlleLix.ControlCollection.Tests
             x.Text = "7";
             y.Text = "8.5";
             Assert.Equal(new PointF(7, 8.5f), box.Value);
+
+            x.Focus();
+            x.Text = "7.";
+            Ui.Render(box);
+            Assert.Equal("7.", x.Text);
+            Assert.Equal("7; 8.5", full.Text);
             host.Close();
         }
 

@@ -69,6 +69,8 @@ namespace AlleLix.ControlCollection.Tests
             var bar = new CircularProgressBar { Maximum = 0, Value = 5 };
             Assert.Equal(1, bar.Maximum);
             Assert.Equal(1, bar.Value);
+            bar.Increment(3);
+            Assert.Equal(1, bar.Value);
 
             bar.AnimationInterval = 10;
             bar.AnimationStep = 5;
@@ -102,6 +104,12 @@ namespace AlleLix.ControlCollection.Tests
             Assert.Equal(100, bar.Value);
             bar.Value = 0;
             Assert.Equal(99, bar.Value);
+            bar.Minimum = 0;
+            bar.Maximum = 50;
+            Assert.Equal(50, bar.Value);
+            bar.Value = 10;
+            bar.Minimum = 20;
+            Assert.Equal(20, bar.Value);
         }
     }
 }

@@ -44,9 +44,9 @@ namespace AlleLix.ControlCollection
             lblText.Text = text;
             lblText.AutoSize = false;
             var font = SystemFonts.DefaultFont;
-            // The measurement is bounded by the panel, so long text wraps to the panel width
-            // rather than growing one wide line.
-            var lblSize = TextRenderer.MeasureText(text, font, new Size(pnlMessage.Width, pnlMessage.Height));
+            // The measurement is bounded by the panel and breaks words, so long text wraps to the
+            // panel width rather than growing one wide line.
+            var lblSize = TextRenderer.MeasureText(text, font, new Size(pnlMessage.Width, pnlMessage.Height), TextFormatFlags.WordBreak);
             var txt = new TextBox();
             txt.Setup();
             txt.BorderStyle = BorderStyle.FixedSingle;
@@ -55,13 +55,16 @@ namespace AlleLix.ControlCollection
             lblSize.Height += txt.Height;
             int width_new = lblSize.Width, height_new = lblSize.Height;
             // If the text fills the panel in either direction, that side keeps the measuring
-            // form's full size. The panel then scrolls instead of the dialog growing.
-            int height = form.Height, width = form.Width;
+            // form's full client size. The panel then scrolls instead of the dialog growing.
+            int height = form.ClientSize.Height, width = form.ClientSize.Width;
             // The 10 and 38 added back here are the same margins that were taken off the panel.
             // For example, text measuring 180 x 40 with a 20 px text box gives a height of 60, and
             // so a width of 190 and a height of 98, before the minimum clamp.
             if (width_new < pnlMessage.Width) width = width_new + 10;
             if (height_new < pnlMessage.Height) height = height_new + 38;
+            form.Dispose();
+            lblText.Dispose();
+            txt.Dispose();
             #endregion
             // A very short or empty message would otherwise give a dialog too small for its
             // buttons, so both sides are raised to DialogMinSize.
@@ -100,7 +103,7 @@ namespace AlleLix.ControlCollection
             lblText.Text = text;
             lblText.AutoSize = false;
             var font = SystemFonts.DefaultFont;
-            var lblSize = TextRenderer.MeasureText(text, font, new Size(pnlMessage.Width, pnlMessage.Height));
+            var lblSize = TextRenderer.MeasureText(text, font, new Size(pnlMessage.Width, pnlMessage.Height), TextFormatFlags.WordBreak);
             lblText.Width = pnlMessage.Width;
             lblText.Height = lblSize.Height;
             // The label is never shorter than the panel, so it always fills the message area. A
@@ -309,7 +312,7 @@ namespace AlleLix.ControlCollection
                     {
                         form.DialogResult = DialogResult.Cancel;
                         form.Close();
-                    }, new Point((form.ClientSize.Width / 2) - ((width_txtYes3 + 5) / 2), form.ClientSize.Height - 28), new Size(width_txtCancel, 23), font);
+                    }, new Point((form.ClientSize.Width / 2) - ((width_txtCancel + 5) / 2), form.ClientSize.Height - 28), new Size(width_txtCancel, 23), font);
                     form.Controls.Add(btnCancel);
                     if (defaultButton == MessageBoxDefaultButton.Button2)
                     {
@@ -359,7 +362,7 @@ namespace AlleLix.ControlCollection
                     {
                         form.DialogResult = DialogResult.Ignore;
                         form.Close();
-                    }, new Point((form.ClientSize.Width / 2) - ((width_txtRetry2 + 5) / 2), form.ClientSize.Height - 28), new Size(width_txtIgnore, 23), font);
+                    }, new Point((form.ClientSize.Width / 2) - ((width_txtIgnore + 5) / 2), form.ClientSize.Height - 28), new Size(width_txtIgnore, 23), font);
                     form.Controls.Add(btnIgnore);
                     if (defaultButton == MessageBoxDefaultButton.Button2)
                     {
@@ -389,7 +392,9 @@ namespace AlleLix.ControlCollection
             // ShowDialog blocks until a button or the title bar closes the form. Closing from the
             // title bar returns DialogResult.Cancel. The text is read after the dialog closes, so
             // it is whatever was in the field at that moment.
-            return new KeyValuePair<DialogResult, string>(form.ShowDialog(), txt.Text);
+            var result = new KeyValuePair<DialogResult, string>(form.ShowDialog(), txt.Text);
+            form.Dispose();
+            return result;
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace AlleLix.ControlCollection
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             var panel = new Size(DialogMaxSize.Width - 10, DialogMaxSize.Height - 38);
-            var lblSize = TextRenderer.MeasureText(text, SystemFonts.DefaultFont, panel);
+            var lblSize = TextRenderer.MeasureText(text, SystemFonts.DefaultFont, panel, TextFormatFlags.WordBreak);
             int width = lblSize.Width < panel.Width ? lblSize.Width + 10 : DialogMaxSize.Width;
             int height = lblSize.Height < panel.Height ? lblSize.Height + 38 : DialogMaxSize.Height;
             if (width < DialogMinSize.Width) width = DialogMinSize.Width;
@@ -60,7 +60,7 @@ namespace AlleLix.ControlCollection
             lblText.Text = text;
             lblText.AutoSize = false;
             lblText.Width = pnlMessage.Width;
-            lblText.Height = TextRenderer.MeasureText(text, font, pnlMessage.Size).Height;
+            lblText.Height = TextRenderer.MeasureText(text, font, pnlMessage.Size, TextFormatFlags.WordBreak).Height;
             if (lblText.Height < pnlMessage.Height) lblText.Height = pnlMessage.Height;
             pnlMessage.Controls.Add(lblText);
             if (pnlMessage.VerticalScroll.Enabled) lblText.Width = pnlMessage.Width - SystemInformation.VerticalScrollBarWidth;
@@ -115,7 +115,9 @@ namespace AlleLix.ControlCollection
                     form.ActiveControl = btn;
                 }
             }
-            return form.ShowDialog();
+            var pressed = form.ShowDialog();
+            form.Dispose();
+            return pressed;
         }
     }
 }

@@ -380,6 +380,7 @@ namespace AlleLix.ControlCollection
                         }
                         break;
                 }
+                base.OnMouseDown(e);
             }
         }
 
@@ -398,6 +399,7 @@ namespace AlleLix.ControlCollection
                 // Releasing ends any drag. locationPart stays as it is until the next move
                 // recomputes it.
                 if (mouseAction != MouseAction.NONE) mouseAction = MouseAction.NONE;
+                base.OnMouseUp(e);
             }
         }
 
@@ -468,19 +470,19 @@ namespace AlleLix.ControlCollection
                 // The frame is composed off-screen and copied with a single DrawImage.
                 Bitmap bmp = new Bitmap(this.Width, this.Height);
                 Graphics g = Graphics.FromImage(bmp);
-                g.FillRectangle(new SolidBrush(Color.Transparent), new Rectangle(0, 0, this.Width, this.Height));
+                using (SolidBrush brush = new SolidBrush(Color.Transparent)) g.FillRectangle(brush, new Rectangle(0, 0, this.Width, this.Height));
                 // The BorderLineColor fill is mostly covered by mainRectangle, which is inset by
                 // 1. Only a 1-pixel outline stays visible.
-                g.FillRectangle(new SolidBrush(BorderLineColor), e.ClipRectangle);
+                using (SolidBrush brush = new SolidBrush(BorderLineColor)) g.FillRectangle(brush, e.ClipRectangle);
                 try
                 {
                     Rectangle mainRectangle = new Rectangle(1, 1, this.Width - 2, this.Height - 2);
                     Rectangle secRectangle = new Rectangle((int)BorderWidth + 1, (int)HeaderHeight + 1, (int)(this.Width - (BorderWidth * 2 + 2)), (int)(this.Height - (BorderWidth + HeaderHeight + 2)));
-                    g.FillRectangle(new SolidBrush(BorderColor), mainRectangle);
-                    g.FillRectangle(new SolidBrush(this.BackColor), secRectangle);
+                    using (SolidBrush brush = new SolidBrush(BorderColor)) g.FillRectangle(brush, mainRectangle);
+                    using (SolidBrush brush = new SolidBrush(this.BackColor)) g.FillRectangle(brush, secRectangle);
                 }
                 catch { }
-                g.FillRectangle(new SolidBrush(this.BackColor), GetFormRectangle());
+                using (SolidBrush brush = new SolidBrush(this.BackColor)) g.FillRectangle(brush, GetFormRectangle());
 
                 Icon ico = Icon;
                 // This resource icon is used when the form has no Icon.
@@ -493,7 +495,8 @@ namespace AlleLix.ControlCollection
                 // The title is centered on the header and shifted down by half the border width
                 // plus 0.5.
                 RectangleF textSize = new RectangleF(r.X + r.Width + 3, HeaderHeight / 2 - titleSize.Height / 2 + BorderWidth / 2 + 0.5F, titleSize.Width, titleSize.Height);
-                g.DrawString(Text, this.Font, new SolidBrush(this.ForeColor), textSize);
+                using (SolidBrush brush = new SolidBrush(this.ForeColor)) g.DrawString(Text, this.Font, brush, textSize);
+                g.Dispose();
 
                 // The caption buttons are re-anchored to the right edge during paint so they
                 // follow width changes.

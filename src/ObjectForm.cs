@@ -363,13 +363,7 @@ namespace AlleLix.ControlCollection
                         {
                             data = Convert.ChangeType(data, mi.GetParameters()[0].ParameterType);
                         }
-                        // Exceptions from the setter in this loop are swallowed and the value is
-                        // lost without notice.
-                        try {
-                            mi.Invoke(Object, new object[] { data });
-                        }
-                        catch {
-                        }
+                        mi.Invoke(Object, new object[] { data });
                         return;
                     }
                 }
@@ -534,8 +528,9 @@ namespace AlleLix.ControlCollection
             // One extra row holds the save button.
             table.RowCount = FormFields.Count + 1;
 
-            // Clears existing rows so repeated calls don't duplicate controls; the cleared
-            // controls are not disposed.
+            // Clears existing rows so repeated calls don't duplicate controls; only the labels
+            // made here are disposed, as the row controls and the save button are added again.
+            foreach (Control old in table.Controls.Cast<Control>().Where(c => table.GetColumn(c) == 0 && c != button1).ToList()) old.Dispose();
             table.Controls.Clear();
             for (int i = 0; i < FormFields.Count; i++)
             {
@@ -572,8 +567,11 @@ namespace AlleLix.ControlCollection
                 button1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 // Measures the button text at the form's font and adds 20 pixels of padding; with
                 // a 13 pixel line the button is 33 high.
-                Graphics g = Graphics.FromImage(new Bitmap(1, 1));
+                Bitmap b = new Bitmap(1, 1);
+                Graphics g = Graphics.FromImage(b);
                 SizeF s = g.MeasureString(button1.Text, Font);
+                g.Dispose();
+                b.Dispose();
                 button1.Height = (int)s.Height + 20;
 
                 table.RowStyles.Clear();

@@ -24,7 +24,7 @@ namespace AlleLix.ControlCollection.Tests
             int weight = 60;
             public int SetCalls;
             public int GetWeight() { return weight; }
-            public void SetWeight(int value) { weight = value; SetCalls++; }
+            public void SetWeight(int value) { if (value < 0) throw new ArgumentOutOfRangeException(); weight = value; SetCalls++; }
         }
 
         static ObjectForm Render(Person p, params ObjectForm.FormField[] fields)
@@ -89,14 +89,25 @@ namespace AlleLix.ControlCollection.Tests
         }
 
         [Fact]
-        public void TextThatIsNoNumberFailsToSaveIntoAnIntMember()
+        public void AWriteThatFailsThrowsAndRaisesNoSavedEvent()
         {
             var p = new Person();
             var age = new TextBox();
-            var form = Render(p, new ObjectForm.FormField("Age", age, FieldDataType.Field, "Age"));
+            var weight = new TextBox();
+            var form = Render(p,
+                new ObjectForm.FormField("Age", age, FieldDataType.Field, "Age"),
+                new ObjectForm.FormField("Weight", weight, FieldDataType.MethodGetSet, "GetWeight", "SetWeight"));
+            int saved = 0;
+            form.SavedDataInObject += o => saved++;
             age.Text = "abc";
             Assert.Throws<FormatException>(() => form.ForceSave());
             Assert.Equal(5, p.Age);
+
+            age.Text = "6";
+            weight.Text = "-1";
+            Assert.Throws<System.Reflection.TargetInvocationException>(() => form.ForceSave());
+            Assert.Equal(60, p.GetWeight());
+            Assert.Equal(0, saved);
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace AlleLix.ControlCollection
         private int ocpadding = 3;
         /// <summary>
         /// _Point holds the value; FullPoint, XPoint and YPoint only show it and are rewritten from
-        /// it on every background paint.
+        /// it on every background paint, all but the one that has the focus.
         /// </summary>
         private PointF _Point = new Point(0, 0);
         private PointF __Point = new Point(0, 0);
